@@ -68,7 +68,7 @@ namespace DorviRa
 				WindowManager.DefaultDisplay.GetMetrics(metrics);
                 // The image is wrapped in HTML so it fills the screen width and can be zoomed;
                 // onerror swaps in a placeholder image when the page image fails to load.
-                var html = "<html><head><title>Example</title><meta name=\"viewport\"\"" +
+                var html = "<html><head><title>Example</title><meta name=\"viewport\" " +
 				"content=\"width=" + metrics.WidthPixels + ", initial-scale=" + metrics.ScaledDensity.ToString("0.00") + " \" /></head>" +
 				"<body style='margin:0px;padding:0px'><center><img style='margin:0px;padding:0px' width=\"100%\" src=\"" + url + "\" onerror=\"this.src='https://my.npu.edu/Images/page_not_found.jpg';\"/></center></body></html>";
                 // A null encoding lets the WebView use its default for the inline HTML.

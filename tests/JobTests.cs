@@ -1,4 +1,5 @@
 using Android.Gms.Ads;
+using Android.Util;
 using Android.Views;
 using Android.Webkit;
 using Android.Widget;
@@ -38,6 +39,9 @@ public class JobTests
         Assert.Equal(31, dates.Count);
         Assert.StartsWith("Today " + DateTime.Today.ToString("dd MMM yyyy"), (string)dates.GetItem(0));
         Assert.StartsWith("Yesterday " + DateTime.Today.AddDays(-1).ToString("dd MMM yyyy"), (string)dates.GetItem(1));
+        var metrics = new DisplayMetrics();
+        phone.Activity.WindowManager.DefaultDisplay.GetMetrics(metrics);
+        Assert.Contains("name=\"viewport\" content=\"width=" + metrics.WidthPixels + ",", Html);
         var web = View<WebView>(Resource.Id.webView1);
         Assert.Equal(SystemUiFlags.HideNavigation | SystemUiFlags.ImmersiveSticky, (SystemUiFlags)web.SystemUiVisibility);
         Assert.True(phone.Activity.Window.Flags.HasFlag(WindowManagerFlags.Fullscreen));
