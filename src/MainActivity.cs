@@ -311,12 +311,12 @@ namespace DorviRa
 
         public void onMYTouch(object sender, Android.Views.View.TouchEventArgs e)
         {
-            // Touch release re-hides the navigation bar; other touch actions are passed to the
-            // WebView by hand so zoom and scrolling keep working while this handler is attached.
+            // Touch release re-hides the navigation bar; every touch action, release included, is
+            // passed to the WebView by hand so taps, zoom and scrolling keep working while this
+            // handler is attached.
             if (e.Event.Action == MotionEventActions.Up)
                 HideNavOnMe();
-            else
-                ((WebView)sender).OnTouchEvent(e.Event);
+            ((WebView)sender).OnTouchEvent(e.Event);
 
         }
 

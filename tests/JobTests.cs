@@ -90,6 +90,7 @@ public class JobTests
         web.SystemUiVisibility = StatusBarVisibility.Visible;
         phone.Do("touch webView1 up");
         Assert.NotEqual(StatusBarVisibility.Visible, web.SystemUiVisibility);
+        Assert.Equal(MotionEventActions.Up, web.LastTouch.Action);
     }
 
     [Fact]
