@@ -201,9 +201,9 @@ namespace DorviRa
 
             sdate = FindViewById<Spinner>(Resource.Id.spinner2);
             spage = FindViewById<Spinner>(Resource.Id.spinner1);
-            // Sets the date before any page load, because the date spinner has no adapter yet and
-            // its position starts at the first entry, which is today.
-            todayDate = DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(dateformat1) + dateformat1_ + DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(dateformat2);
+            // Sets the date to today before any page load, because the date spinner has no adapter
+            // yet and its position is -1.
+            todayDate = DateTime.Today.ToString(dateformat1) + dateformat1_ + DateTime.Today.ToString(dateformat2);
 
 
             ///Spinner

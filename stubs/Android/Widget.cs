@@ -13,8 +13,19 @@ public class Button : View
 
 public class Spinner : View
 {
-    public ArrayAdapter Adapter { get; set; }
-    public int SelectedItemPosition { get; private set; }
+    ArrayAdapter adapter;
+
+    // As on Android, the position is -1 until an adapter with entries is set, then its first.
+    public ArrayAdapter Adapter
+    {
+        get => adapter;
+        set
+        {
+            adapter = value;
+            SelectedItemPosition = value.Count > 0 ? 0 : -1;
+        }
+    }
+    public int SelectedItemPosition { get; private set; } = -1;
 
     public event EventHandler ItemSelected;
 
