@@ -25,7 +25,7 @@ namespace DorviRa
         Spinner spage;
         Spinner sdate;
 
-		WebView s1;
+		WebView webView;
         AdView mAdView1;
 
         Button buttonNext;
@@ -72,7 +72,7 @@ namespace DorviRa
 				"content=\"width=" + metrics.WidthPixels + ", initial-scale=" + metrics.ScaledDensity.ToString("0.00") + " \" /></head>" +
 				"<body style='margin:0px;padding:0px'><center><img style='margin:0px;padding:0px' width=\"100%\" src=\"" + url + "\" onerror=\"this.src='https://my.npu.edu/Images/page_not_found.jpg';\"/></center></body></html>";
                 // A null encoding lets the WebView use its default for the inline HTML.
-                s1.LoadData(html, "text/html", null);
+                webView.LoadData(html, "text/html", null);
 
                 // The spinner position is zero-based while page numbers start at 1, so page 3
                 // selects position 2. Setting the selection can raise ItemSelected, which loads
@@ -195,7 +195,7 @@ namespace DorviRa
 
             mAdView1 = FindViewById<AdView>(Resource.Id.adView1);
 
-            s1 = FindViewById<WebView>(Resource.Id.webView1);
+            webView = FindViewById<WebView>(Resource.Id.webView1);
             buttonNext = FindViewById<Button>(Resource.Id.button1);
             buttonPrev = FindViewById<Button>(Resource.Id.button2);
 
@@ -216,19 +216,19 @@ namespace DorviRa
 
 
             Window.AddFlags(Android.Views.WindowManagerFlags.Fullscreen);
-            s1.SetWebViewClient(new WebViewClient());
-            s1.Settings.BuiltInZoomControls = true;
-            s1.Settings.DisplayZoomControls = false;
-            s1.Settings.SetSupportZoom(true);
-            s1.Settings.UseWideViewPort = true;
-            s1.Settings.JavaScriptEnabled = true;
-            s1.SetInitialScale(1);
+            webView.SetWebViewClient(new WebViewClient());
+            webView.Settings.BuiltInZoomControls = true;
+            webView.Settings.DisplayZoomControls = false;
+            webView.Settings.SetSupportZoom(true);
+            webView.Settings.UseWideViewPort = true;
+            webView.Settings.JavaScriptEnabled = true;
+            webView.SetInitialScale(1);
             HideNavOnMe();
-            s1.Click += (e, t) =>
+            webView.Click += (e, t) =>
             {
                 HideNavOnMe();
             };
-            s1.Touch += onMYTouch;
+            webView.Touch += onMYTouch;
 
 
             buttonPrev.Enabled = false;
@@ -272,7 +272,7 @@ namespace DorviRa
             // again.
             if (bundle != null)
             {
-                s1.RestoreState(bundle);
+                webView.RestoreState(bundle);
 
             }
             else
@@ -284,7 +284,7 @@ namespace DorviRa
         //Bundling/unbundling the state of the webview 
         protected override void OnSaveInstanceState(Bundle outState)
         {
-            s1.SaveState(outState);
+            webView.SaveState(outState);
             base.OnSaveInstanceState(outState);
         }
 
@@ -304,7 +304,7 @@ namespace DorviRa
             {
                 // ImmersiveSticky keeps the navigation bar hidden and lets it come back only
                 // briefly after a swipe.
-                s1.SystemUiVisibility = (Android.Views.StatusBarVisibility)(Android.Views.SystemUiFlags.HideNavigation | Android.Views.SystemUiFlags.ImmersiveSticky);
+                webView.SystemUiVisibility = (Android.Views.StatusBarVisibility)(Android.Views.SystemUiFlags.HideNavigation | Android.Views.SystemUiFlags.ImmersiveSticky);
             }
             catch { }
         }
