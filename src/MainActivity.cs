@@ -17,9 +17,9 @@ namespace DorviRa
         /// <summary>
         /// initialise date formats
         /// </summary>
-        string dateformat1 = "yyyy";
-        string dateformat1_ = "/";
-        string dateformat2 = "MMMddyy";
+        string yearFormat = "yyyy";
+        string pathSeparator = "/";
+        string dayFormat = "MMMddyy";
 		string todayDate = "";
 
         Spinner spage;
@@ -178,7 +178,7 @@ namespace DorviRa
                 var pageNo = 1 + spage.SelectedItemPosition;
                 // Position 0 is today and position n is n days back, matching how the date list is
                 // built.
-                todayDate = DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(dateformat1) + dateformat1_ + DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(dateformat2);
+                todayDate = DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(yearFormat) + pathSeparator + DateTime.Today.AddDays(-sdate.SelectedItemPosition).ToString(dayFormat);
                 try
                 {
                     LoadPaper(pageNo);
@@ -203,7 +203,7 @@ namespace DorviRa
             spage = FindViewById<Spinner>(Resource.Id.spinner1);
             // Sets the date to today before any page load, because the date spinner has no adapter
             // yet and its position is -1.
-            todayDate = DateTime.Today.ToString(dateformat1) + dateformat1_ + DateTime.Today.ToString(dateformat2);
+            todayDate = DateTime.Today.ToString(yearFormat) + pathSeparator + DateTime.Today.ToString(dayFormat);
 
 
             ///Spinner
