@@ -228,7 +228,7 @@ namespace DorviRa
             {
                 HideNavOnMe();
             };
-            webView.Touch += onMYTouch;
+            webView.Touch += OnWebViewTouch;
 
 
             buttonPrev.Enabled = false;
@@ -309,7 +309,7 @@ namespace DorviRa
             catch { }
         }
 
-        public void onMYTouch(object sender, Android.Views.View.TouchEventArgs e)
+        public void OnWebViewTouch(object sender, Android.Views.View.TouchEventArgs e)
         {
             // Touch release re-hides the navigation bar; every touch action, release included, is
             // passed to the WebView by hand so taps, zoom and scrolling keep working while this
